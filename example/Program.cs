@@ -16,48 +16,58 @@ public static class Program {
 		string line;
 		while ((line = Console.ReadLine()) != null) {
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			switch (words.Length == 0 ? "" : words[0]) {
-			case "training":
-				Find<ChooseTypeScript>("menu")?.buttonTrainingPressed();
-				break;
-			case "multiplayer":
-				Find<ChooseTypeScript>("menu")?.buttonMultiplayerPressed();
-				break;
-			case "joystick":
-				Joystick joystick = Find<Joystick>("joystick");
-				if (joystick != null && words.Length == 3) {
-					joystick.JoystickPosition = new Vector2(Number(words[1]), Number(words[2]));
-				}
-				break;
-			case "kick":
-				Find<PlayerBlueController>("playerBlue")?.buttonRightPressed();
-				break;
-			case "release":
-				Find<PlayerBlueController>("playerBlue")?.buttonRightUnpressed();
-				break;
-			case "space":
-				Input.Press("space");
-				Engine.Frame();
-				Input.Release("space");
-				break;
-			case "wait":
-				Wait(words.Length == 2 ? Number(words[1]) : 1);
-				break;
-			case "exit":
-				ETCButton exit = Find<ETCButton>("exit button");
-				if (exit != null && exit.visible && exit.enabled) {
-					Find<GameControllerScript>("Game controller").exitScene();
-				} else {
-					Console.WriteLine("The exit button is not showing.");
-				}
-				break;
-			case "reclaim":
-				Find<BallBehaviourScript>("ball")?.reclaimOwnership();
-				break;
-			default:
+			try {
+				Command(words);
+			} catch (FormatException) {
 				Console.WriteLine(Commands);
-				break;
 			}
+		}
+	}
+
+	static void Command (string[] words) {
+		switch (words.Length == 0 ? "" : words[0]) {
+		case "training":
+			Find<ChooseTypeScript>("menu")?.buttonTrainingPressed();
+			break;
+		case "multiplayer":
+			Find<ChooseTypeScript>("menu")?.buttonMultiplayerPressed();
+			break;
+		case "joystick":
+			Joystick joystick = Find<Joystick>("joystick");
+			if (words.Length != 3) {
+				Console.WriteLine(Commands);
+			} else if (joystick != null) {
+				joystick.JoystickPosition = new Vector2(Number(words[1]), Number(words[2]));
+			}
+			break;
+		case "kick":
+			Find<PlayerBlueController>("playerBlue")?.buttonRightPressed();
+			break;
+		case "release":
+			Find<PlayerBlueController>("playerBlue")?.buttonRightUnpressed();
+			break;
+		case "space":
+			Input.Press("space");
+			Engine.Frame();
+			Input.Release("space");
+			break;
+		case "wait":
+			Wait(words.Length == 2 ? Number(words[1]) : 1);
+			break;
+		case "exit":
+			ETCButton exit = Find<ETCButton>("exit button");
+			if (exit != null && exit.visible && exit.enabled) {
+				Find<GameControllerScript>("Game controller").exitScene();
+			} else {
+				Console.WriteLine("The exit button is not showing.");
+			}
+			break;
+		case "reclaim":
+			Find<BallBehaviourScript>("ball")?.reclaimOwnership();
+			break;
+		default:
+			Console.WriteLine(Commands);
+			break;
 		}
 	}
 
