@@ -19,6 +19,7 @@ public class PlayerBlueController : MonoBehaviour
 	public AudioClip chutFx;
 	public GameObject leftCenterCol;
 	public bool chutButtonPressed = false;
+	private bool spacePressed = false;
 	// Initialization
 
 	void Start () {
@@ -81,6 +82,10 @@ public class PlayerBlueController : MonoBehaviour
 			
 			spriteRenderer.sprite = sprite2;
 		}
+		// Key-down lasts one frame, which may have no physics step: it is kept for the next FixedUpdate.
+		if (Input.GetKeyDown ("space")) {
+			this.spacePressed = true;
+		}
 	}
 
 
@@ -107,12 +112,13 @@ public class PlayerBlueController : MonoBehaviour
 		Vector2 jpos = this.joystick.JoystickPosition;
 		movePlayer (jpos.x, jpos.y);
 		// Kick the ball
-		if (Input.GetKeyDown ("space") || this.chutButtonPressed == true) {
+		if (this.spacePressed == true || this.chutButtonPressed == true) {
 			if (touchingBall == true) {
 				
 				chut ();
 			}
 		}
+		this.spacePressed = false;
 	}
 
 	void chut(){

@@ -171,6 +171,7 @@ public class GameTests {
 		Find<Rigidbody2D>("ball").velocity = new Vector2(0, 0);
 		Engine.Frame();
 		Input.Press("space");
+		Engine.Frame(fixedStep: false);
 		Engine.Frame();
 		Assert.InRange(Find<Rigidbody2D>("ball").velocity.y, 7f, blue.power);
 	}
