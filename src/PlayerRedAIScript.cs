@@ -72,7 +72,6 @@ public class PlayerRedAIScript : MonoBehaviour {
 	/// </summary>
 	void OnGUI()
 	{
-		float height = Screen.height;
 		boxGuiStyle = new GUIStyle();
 		boxGuiStyle.fontSize = Screen.height * 10 / 233;
 		Vector3 wantedPos = Camera.main.WorldToScreenPoint(transform.position);
