@@ -247,19 +247,17 @@ public class GameControllerScript : MonoBehaviour {
 	IEnumerator showExitButton(float waitTime){
 		Debug.Log ("leftScore"+leftScore);
 		Debug.Log ("rightScore"+rightScore);
-		int ls = this.leftScore;
-		int rs = this.rightScore;
-		if (ls < rs) {
+		if (this.leftScore < this.rightScore) {
 			Debug.Log("r1");
 			loseButton.visible = true;
 			loseButton.enabled = true;
 		}
-		if (ls > rs) {
+		if (this.leftScore > this.rightScore) {
 			Debug.Log("r2");
 			winButton.visible = true;
 			winButton.enabled = true;
 		}
-		if (ls == rs) {
+		if (this.leftScore == this.rightScore) {
 			Debug.Log("r3");
 			tieButton.visible = true;
 			tieButton.enabled = true;
