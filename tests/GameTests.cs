@@ -6,8 +6,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of the game, in the example's own MainTraining scene, driven through the frame
-/// loop and the scripts' public calls as the host makes them; beside each, the rules it rests on.
+/// One test for each thing the game does, in the example's own MainTraining scene, driven
+/// through the frame loop and the scripts' public calls as the host makes them; beside each, the
+/// rules it rests on.
 /// </summary>
 public class GameTests {
 	readonly List<string> log = new List<string>();
